@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using UnityEngine.Events;
 using GoogleMobileAds.Api;
-using UnityEngine.SceneManagement;
 
 
 

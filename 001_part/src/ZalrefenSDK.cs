@@ -6,7 +6,6 @@ using UnityEngine.Analytics;
 using UnityEngine.Events;
 using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms;
 
 public class ZalrefenSdk : MonoBehaviour
 {

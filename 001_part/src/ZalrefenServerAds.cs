@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
-using UnityEngine.Networking;
 
 public class ZalrefenServerAds : MonoBehaviour
 {

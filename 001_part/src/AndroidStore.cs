@@ -1,0 +1,5 @@
+public enum AndroidStore
+{
+    GooglePlay,
+    Amazon
+}

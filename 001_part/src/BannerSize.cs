@@ -1,0 +1,8 @@
+public enum BannerSize
+{
+    Banner,
+    IABBanner,
+    Leaderboard,
+    MediumRectangle,
+    SmartBanner
+}
