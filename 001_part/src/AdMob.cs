@@ -305,6 +305,7 @@ private string lgg2 = "DEVICE_ID_PLACEHOLDER";
         }
         AdLoader adLoader = new AdLoader.Builder(AdUnitID)
             .ForNativeAppInstallAd()
+            .ForNativeContentAd()
             .Build();
         adLoader.OnNativeContentAdLoaded += this.HandleNativeContentAdLoaded;
         adLoader.OnAdFailedToLoad += this.HandleNativeAdFailedToLoad;
