@@ -30,6 +30,8 @@ public abstract class SceneTest : IDisposable
 
     protected string Log => log.ToString();
 
+    protected int Count(string text) => Log.Split(text).Length - 1;
+
     protected static void Frames(int count, float deltaTime = 0.5f)
     {
         for (int i = 0; i < count; i++) Host.Frame(deltaTime);

@@ -33,7 +33,7 @@ public class SdkStartTests : SceneTest
         Assert.NotSame(sdk.ZalrefenCrossPromo.GetComponent<CrossPromo>().promoPanel, crossPromo.promoPanel);
         Assert.False(crossPromo.promoPanel.activeSelf);
         Assert.NotNull(sdk.adMob.bannerView);
-        Assert.Equal(2, Log.Split("Sdk Interstitial Loaded").Length - 1);
+        Assert.Equal(2, Count("Sdk Interstitial Loaded"));
         Assert.True(sdk.adMob.rewardBasedVideo.IsLoaded());
         Assert.True(Advertisement.isInitialized);
         Assert.Contains("Mobvista Configured", Log);
