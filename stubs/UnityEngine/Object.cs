@@ -19,11 +19,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Gone(o);
 
-        public static void Destroy(Object obj)
-        {
-            if (obj is GameObject g) g.Kill();
-            else if (!Gone(obj)) obj.destroyed = true;
-        }
+        public static void Destroy(Object obj) => (obj as GameObject)?.Kill();
 
         public static void DontDestroyOnLoad(Object target) { }
 
