@@ -170,7 +170,7 @@ namespace UnityEngine
         {
             if (destroyed || !gameObject.activeInHierarchy) { if (live) { live = false; Send("OnDisable"); } return; }
             if (!awoken) { awoken = true; Send("Awake"); }
-            if (live != (on && !destroyed)) { live = !live; Send(live ? "OnEnable" : "OnDisable"); }
+            if (live != on) { live = !live; Send(live ? "OnEnable" : "OnDisable"); }
         }
 
         /// <summary>Runs a message found by name at any access level; none is no error.</summary>
