@@ -55,11 +55,13 @@ public class AdJobTests : SceneTest
     [Theory]
     [InlineData("/other-games.json")]
     [InlineData("/missing.json")]
+    [InlineData("/error-page.html")]
     public void TheInspectorSequencesStayWithoutAListedBundleIdOrADownload(string path)
     {
         var generator = Generator("com.other.game");
         generator.GenerateJson();
         LocalServer.Pages[LocalServer.Address + "/other-games.json"] = generator.JsonString;
+        LocalServer.Pages[LocalServer.Address + "/error-page.html"] = "<html>Service unavailable</html>";
 
         var sdk = SdkFromServer(path);
 
@@ -96,7 +98,7 @@ public class AdJobTests : SceneTest
     }
 
     [Fact]
-    public void FailoverTriesTheSecondFallbackOnlyWhenTheFirstDidNotShow()
+    public void FailoverTriesTheSecondFallbackWhenTheFirstIsTheFailedNetworkOrDoesNotShow()
     {
         var sdk = ExampleScene.Sdk(s => s.adSequences = new[]
         {
@@ -107,9 +109,9 @@ public class AdJobTests : SceneTest
         Assert.Contains("HandleRewardBasedVideoFailedToLoad event received with message: Invalid request: empty ad unit id", Log);
 
         sdk.ShowSequence(0);
-        Assert.False(PromoPanel(sdk).activeSelf);
+        Assert.Equal(1, Count("Zalrefen cross promo shown"));
         sdk.ShowSequence(1);
-        Assert.True(PromoPanel(sdk).activeSelf);
+        Assert.Equal(2, Count("Zalrefen cross promo shown"));
     }
 
     [Fact]

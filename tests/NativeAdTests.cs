@@ -22,6 +22,7 @@ public class NativeAdTests : SceneTest
         AdLoader.Fill.Add(ad);
         Sdk();
         var loader = ExampleScene.NativeLoader();
+        loader.appInstallImages.Add((GameObject)Object.Instantiate(loader.appInstallImages[0], Vector3.zero, Quaternion.identity));
         Frames(2);
 
         Assert.Equal(Text(25) + "...", loader.AppInstallHeadLineText.text);
@@ -51,6 +52,7 @@ public class NativeAdTests : SceneTest
         AdLoader.Fill.Add(ad);
         Sdk();
         var loader = ExampleScene.NativeLoader();
+        loader.contentAdImages.Add((GameObject)Object.Instantiate(loader.contentAdImages[0], Vector3.zero, Quaternion.identity));
         Frames(2);
 
         Assert.Equal(Text(25), loader.ContentAdHeadingText.text);

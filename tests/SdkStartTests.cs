@@ -41,6 +41,47 @@ public class SdkStartTests : SceneTest
     }
 
     [Fact]
+    public void OnIosStartUpCopiesTheAppleStoreIds()
+    {
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        var sdk = ExampleScene.Sdk(s =>
+        {
+            s.aSRateUsURL = "https://apps.example/rate";
+            s.gpAdmobInterstitialID = "interstitial-unit";
+            s.aSAdmobInterstitialID = "ios-interstitial-unit";
+            s.aSNativeAdvancedID = "ios-native-unit";
+            s.adSequences = new[] { new AdSequence { skipFirst = false, adSequence = new[] { AdNetwork.ADMOBINTERSTITIAL } } };
+        });
+        Frames(1);
+        sdk.ShowSequence(0);
+
+        Assert.Equal("https://apps.example/rate", sdk.RateUsURL());
+        Assert.Contains("Google Mobile Ads displays an interstitial ios-interstitial-unit", Log);
+    }
+
+    /// <summary>Reads ZalrefenSdk.Instance in its Awake, as another script may.</summary>
+    class ReadsTheSdkInAwake : MonoBehaviour
+    {
+        void Awake() => ZalrefenSdk.Instance.ToString();
+    }
+
+    [Fact]
+    public void AnSdkFoundThroughInstanceBeforeItsAwakeStillStarts()
+    {
+        var scene = new GameObject("Scene");
+        scene.SetActive(false);
+        var reader = new GameObject("Reader");
+        reader.transform.SetParent(scene.transform);
+        reader.AddComponent<ReadsTheSdkInAwake>();
+        var sdk = ExampleScene.Sdk(s => s.transform.SetParent(scene.transform));
+        scene.SetActive(true);
+        Frames(1);
+
+        Assert.Same(sdk, ZalrefenSdk.Instance);
+        Assert.NotNull(sdk.RateUsURL());
+    }
+
+    [Fact]
     public void ASecondSdkDestroysItsOwnObject()
     {
         var first = ExampleScene.Sdk(s => { });

@@ -232,9 +232,11 @@ private string lgg2 = "DEVICE_ID_PLACEHOLDER";
         {
             adUnitId = "ca-app-pub-3940256099942544/5224354917";
         }
-        // The instance is shared. Handlers are added on every call, so after n calls each event
-        // runs each handler n times.
-        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        // The instance is shared. Handlers are added on the first call only, so each event
+        // runs each handler once.
+        if (rewardBasedVideo != RewardBasedVideoAd.Instance)
+        {
+            rewardBasedVideo = RewardBasedVideoAd.Instance;
 
             rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
             rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
@@ -243,6 +245,7 @@ private string lgg2 = "DEVICE_ID_PLACEHOLDER";
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
             rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
             rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
+        }
       
 
         AdRequest request = new AdRequest.Builder().Build();

@@ -67,11 +67,11 @@ public class AdmobNativeAdvancedLoader : MonoBehaviour
 
 
             int i = 0;
-            // The texture list must hold at least as many entries as there are image slots, or
-            // images[i] throws. Each slot also needs a sprite assigned up front, because the log
-            // reads its rect.
+            // Slots past the last texture keep their sprite. Each slot needs a sprite assigned up
+            // front, because the log reads its rect.
             foreach (GameObject image in appInstallImages)
             {
+                if (i >= images.Count) break;
                 Image a = image.GetComponent<Image>();
 
                 Debug.Log("AppInstall Image [" + i + "] Width: " + a.sprite.rect.width + " Height: " + a.sprite.rect.height+"  = getImage Width: "+images[i].width+"  height: "+images[i].height);
@@ -200,6 +200,7 @@ public class AdmobNativeAdvancedLoader : MonoBehaviour
             Debug.Log("downloaded main image");
             foreach (GameObject image in contentAdImages)
             {
+                if (i >= imagess.Count) break;
                 Image a = image.GetComponent<Image>();
 
                 Debug.Log("ContentAd Image [" + i + "] Width: " + a.sprite.rect.width + " Height: " + a.sprite.rect.height + "  = getImage Width: " + imagess[i].width + "  height: " + imagess[i].height);

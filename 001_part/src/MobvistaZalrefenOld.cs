@@ -45,9 +45,11 @@ public class MobvistaZalrefenOld : MonoBehaviour
     {
         string[] RewardInfo = { rewAdUnit };
         Mobvista.loadRewardedVideoPluginsForAdUnits(RewardInfo);
-        // A new logging lambda is added on each call, so repeated calls log each failure several
-        // times.
-        MobvistaManager.onRewardedVideoFailedEvent += ((string x) => { Debug.Log(x); });
+        // The logging lambda added by an earlier call is removed first, so each failure is
+        // logged once.
+        MobvistaManager.onRewardedVideoFailedEvent -= jk;
+        jk = ((string x) => { Debug.Log(x); });
+        MobvistaManager.onRewardedVideoFailedEvent += jk;
     }
     public void requestRewardedVideo()
     {

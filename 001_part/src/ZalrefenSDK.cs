@@ -216,20 +216,26 @@ public class ZalrefenSdk : MonoBehaviour
 
             if (string.IsNullOrEmpty(_www.error))
             {
-                Gameslist = JsonUtility.FromJson<AllGamesData>(_www.text);
-                var bundleId = Application.identifier;
-                // The server list replaces the Inspector sequences only when this app's bundle id
-                // is listed. Otherwise the Inspector sequences are kept.
-                for (int i = 0; i < Gameslist.AllBundleIds.Length; i++ )
+                try
                 {
-                    if (bundleId == Gameslist.AllBundleIds[i])
+                    Gameslist = JsonUtility.FromJson<AllGamesData>(_www.text);
+                    var bundleId = Application.identifier;
+                    // The server list replaces the Inspector sequences only when this app's bundle
+                    // id is listed. Otherwise, or when the JSON can't be read, they are kept.
+                    for (int i = 0; i < Gameslist.AllBundleIds.Length; i++ )
                     {
-                        adSequences = Gameslist.Adsequence;
-                        Debug.Log("Ad Sequence override from + " + JsonAddress);
-                        initialize();
-                        yield break;
-                    }
+                        if (bundleId == Gameslist.AllBundleIds[i])
+                        {
+                            adSequences = Gameslist.Adsequence;
+                            Debug.Log("Ad Sequence override from + " + JsonAddress);
+                            break;
+                        }
 
+                    }
+                }
+                catch (Exception e)
+                {
+                    Debug.Log("Error in Reading Json :  " + e.Message);
                 }
                 initialize();
                 yield break;
@@ -247,7 +253,8 @@ public class ZalrefenSdk : MonoBehaviour
 
     void Awake() {
         bundleIdentifier = Application.identifier;
-        if (_instance == null) {
+        // Instance may already have found this object before its Awake ran.
+        if (_instance == null || _instance == this) {
 			_instance = this;
             // Only the first instance fetches settings. Later copies destroy their GameObject
             // before any ad setup.
@@ -318,10 +325,27 @@ public class ZalrefenSdk : MonoBehaviour
                     admobHouseInterstitialID = amAdmobHouseInterstitialID;
                     admobRewardedID = amAdmobRewardedID;
 
+                } else if (Application.platform == RuntimePlatform.IPhonePlayer) {
+                    RequestNativeAdvanced();
+                    store = "apple";
+                    moreFunURL = aSMoreFunURL;
+                    rateUsURL = aSRateUsURL;
+                    admobBannerID = aSAdmobBannerID;
+                    admobInterstitialID = aSAdmobInterstitialID;
+                    admobHouseInterstitialID = aSAdmobHouseInterstitialID;
+                    admobRewardedID = aSAdmobRewardedID;
+
+                    MobVistaAppID = asMobVistaAppID;
+                    MobVistaApiKey = asMobVistaApiKey;
+                    MobVistaInterstitialID = asMobVistaInterstitialID;
+                    MobVistaRewardedID = asMobVistaRewardedID;
+
+                    unityAdsID = aSUnityAdsID;
+
                 } else {
                
-                // Uses gpNativeAdvancedID directly, so it does not depend on the IDs copied after
-                // it.
+                // Picks the platform's native ID itself, so it does not depend on the IDs copied
+                // after it.
                 RequestNativeAdvanced();
                 store = "google";             
                      moreFunURL = gpMoreFunURL;
@@ -707,7 +731,7 @@ public class ZalrefenSdk : MonoBehaviour
     }
 
     public void RequestMobVistaInterstitial() {
-        mobvista.requestMobVistaInterstitial (gpMobVistaInterstitialID);
+        mobvista.requestMobVistaInterstitial (MobVistaInterstitialID);
     }
 
     public void RequestMobVistaRewarded() {
@@ -790,7 +814,6 @@ public class ZalrefenSdk : MonoBehaviour
     private void ShowFailover(AdNetwork current, AdNetwork failOver, AdNetwork failOver2)
     {
         Debug.Log("Failed: " + current);
-        // If failOver equals current, failOver2 is not tried either.
         if (current != failOver)
         {
             bool rtn = showAdNetwork(failOver);
@@ -802,11 +825,15 @@ public class ZalrefenSdk : MonoBehaviour
                 
             }
         }
+        else if (current != failOver2)
+        {
+            showAdNetwork(failOver2);
+        }
     }
 
     public void RequestNativeAdvanced()
     {
-        adMob.RequestNativeAdvanced(gpNativeAdvancedID);
+        adMob.RequestNativeAdvanced(Application.platform == RuntimePlatform.IPhonePlayer ? aSNativeAdvancedID : gpNativeAdvancedID);
                     
 
     }
