@@ -49,7 +49,6 @@ public class SdkStartTests : SceneTest
             s.aSRateUsURL = "https://apps.example/rate";
             s.gpAdmobInterstitialID = "interstitial-unit";
             s.aSAdmobInterstitialID = "ios-interstitial-unit";
-            s.aSNativeAdvancedID = "ios-native-unit";
             s.adSequences = new[] { new AdSequence { skipFirst = false, adSequence = new[] { AdNetwork.ADMOBINTERSTITIAL } } };
         });
         Frames(1);
