@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class AdJobTests : SceneTest
+public class AdTests : SceneTest
 {
     static AdSequence Sequence(AdNetwork failOver, AdNetwork failOver2, params AdNetwork[] networks) =>
         new AdSequence { skipFirst = false, adSequence = networks, failOver = failOver, failOver2 = failOver2 };
