@@ -72,15 +72,14 @@ public class AdmobNativeAdvancedLoader : MonoBehaviour
             foreach (GameObject image in appInstallImages)
             {
                 if (i >= images.Count) break;
-                Image a = image.GetComponent<Image>();
+                Image slotImage = image.GetComponent<Image>();
 
-                Debug.Log("AppInstall Image [" + i + "] Width: " + a.sprite.rect.width + " Height: " + a.sprite.rect.height+"  = getImage Width: "+images[i].width+"  height: "+images[i].height);
+                Debug.Log("AppInstall Image [" + i + "] Width: " + slotImage.sprite.rect.width + " Height: " + slotImage.sprite.rect.height+"  = getImage Width: "+images[i].width+"  height: "+images[i].height);
               // The sprite covers the whole texture with a centred pivot. preserveAspect then
               // keeps its ratio inside the slot.
-              Sprite currSprite = Sprite.Create(images[i], new Rect(0.0f, 0.0f, images[i].width, images[i].height), new Vector2(0.5f, 0.5f));
-				a.sprite = currSprite;
+				slotImage.sprite = Sprite.Create(images[i], new Rect(0.0f, 0.0f, images[i].width, images[i].height), new Vector2(0.5f, 0.5f));
 
-				a.preserveAspect = true;
+				slotImage.preserveAspect = true;
                 i++;
             }
 
@@ -195,19 +194,16 @@ public class AdmobNativeAdvancedLoader : MonoBehaviour
 
 
             int i = 0;
-            // This is the same list as images above, read again from storage.
-            List<Texture2D> imagess = ZalrefenSdk.Instance.contentAdStorage.ImageTextures;
             Debug.Log("downloaded main image");
             foreach (GameObject image in contentAdImages)
             {
-                if (i >= imagess.Count) break;
-                Image a = image.GetComponent<Image>();
+                if (i >= images.Count) break;
+                Image slotImage = image.GetComponent<Image>();
 
-                Debug.Log("ContentAd Image [" + i + "] Width: " + a.sprite.rect.width + " Height: " + a.sprite.rect.height + "  = getImage Width: " + imagess[i].width + "  height: " + imagess[i].height);
-                Sprite currSprite = Sprite.Create(imagess[i], new Rect(0.0f, 0.0f, imagess[i].width, imagess[i].height), new Vector2(0.5f, 0.5f));
-                a.sprite = currSprite;
+                Debug.Log("ContentAd Image [" + i + "] Width: " + slotImage.sprite.rect.width + " Height: " + slotImage.sprite.rect.height + "  = getImage Width: " + images[i].width + "  height: " + images[i].height);
+                slotImage.sprite = Sprite.Create(images[i], new Rect(0.0f, 0.0f, images[i].width, images[i].height), new Vector2(0.5f, 0.5f));
 
-                a.preserveAspect = true;
+                slotImage.preserveAspect = true;
                 i++;
 
             }
