@@ -274,9 +274,6 @@ public class ZalrefenSdk : MonoBehaviour
 					DontDestroyOnLoad(_instance.gameObject); 
 				}
 			}
-			if (_instance != null) {
-				
-			}
 			return _instance;
 		}
 	}

@@ -42,10 +42,6 @@ public class ZalrefenServerAds : MonoBehaviour
                     DontDestroyOnLoad(_instance.gameObject);
                 }
             }
-            if (_instance != null)
-            {
-
-            }
             return _instance;
         }
     }
@@ -109,16 +105,13 @@ public class ZalrefenServerAds : MonoBehaviour
             {
                 pickGame = pickGame + 1;
             }
-            else if (pickGame >= countAds)
-            {
-            }
 
             int gameId = Convert.ToInt16(node.Attributes.GetNamedItem("id").Value);
             if (pickGame == gameId)
             {
                 promoText = node.SelectSingleNode("bundleId").InnerText;
                 // Substring match against the bundleId text.
-                if (promoText.Contains(Application.identifier.ToString()))
+                if (promoText.Contains(Application.identifier))
                 {
                     Debug.Log("Bundle Identifier matched");
                     adsValue = node.SelectSingleNode("adsEnabled").InnerText;
