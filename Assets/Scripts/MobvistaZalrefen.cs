@@ -46,7 +46,7 @@ public class MobvistaZalrefen
 
     public void initializeMobVistaInterstitial(string MobVistainterstitialUnitID)
     {
-        MVInterstitialInfo[] mvInterstitialInfoTest = new MVInterstitialInfo[1];
+        MVInterstitialInfo[] mvInterstitialInfos = new MVInterstitialInfo[1];
         if (Debug.isDebugBuild)
         {
             //Debug Id
@@ -57,8 +57,8 @@ public class MobvistaZalrefen
         MVInterstitialInfo mvInterstitialInfo;
         mvInterstitialInfo.adUnitId = MobVistainterstitialUnitID;
         mvInterstitialInfo.adCategory = MVAdCategory.MVAD_CATEGORY_ALL;
-        mvInterstitialInfoTest[0] = mvInterstitialInfo;
-        Mobvista.loadInterstitialPluginsForAdUnits(mvInterstitialInfoTest);
+        mvInterstitialInfos[0] = mvInterstitialInfo;
+        Mobvista.loadInterstitialPluginsForAdUnits(mvInterstitialInfos);
         Debug.Log("Initializing mobvista");
     }
 

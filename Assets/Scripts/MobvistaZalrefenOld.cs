@@ -10,7 +10,7 @@ public class MobvistaZalrefenOld : MonoBehaviour
 
     public string adUnit = "34022";
     public string rewAdUnit = "34024";
-    static Action<String> jk;
+    static Action<String> logRewardedVideoFailure;
 	// Use this for initialization
 	void Start () {
         MobvistaConfig.initialMVSDK("YOUR_MOBVISTA_APP_ID", "YOUR_MOBVISTA_API_KEY");
@@ -21,9 +21,8 @@ public class MobvistaZalrefenOld : MonoBehaviour
     public void initializeInterstitial()
     {
         MVInterstitialInfo[] Info = new MVInterstitialInfo[1];
-        string adUnitId = adUnit;
         MVInterstitialInfo inst;
-        inst.adUnitId = adUnitId;
+        inst.adUnitId = adUnit;
         inst.adCategory = MVAdCategory.MVAD_CATEGORY_ALL;
         Info[0] = inst;
         Mobvista.loadInterstitialPluginsForAdUnits(Info);
@@ -47,9 +46,9 @@ public class MobvistaZalrefenOld : MonoBehaviour
         Mobvista.loadRewardedVideoPluginsForAdUnits(RewardInfo);
         // The logging lambda added by an earlier call is removed first, so each failure is
         // logged once.
-        MobvistaManager.onRewardedVideoFailedEvent -= jk;
-        jk = ((string x) => { Debug.Log(x); });
-        MobvistaManager.onRewardedVideoFailedEvent += jk;
+        MobvistaManager.onRewardedVideoFailedEvent -= logRewardedVideoFailure;
+        logRewardedVideoFailure = ((string x) => { Debug.Log(x); });
+        MobvistaManager.onRewardedVideoFailedEvent += logRewardedVideoFailure;
     }
     public void requestRewardedVideo()
     {
