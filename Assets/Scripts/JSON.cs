@@ -56,9 +56,7 @@ public class JsonGenerator : MonoBehaviour
     {
         if (GamesList.AllBundleIds.Length > 0 && GamesList.Adsequence.Length > 0)
         {
-          var JS = JsonUtility.ToJson(GamesList);
-
-            return JS;
+            return JsonUtility.ToJson(GamesList);
         }
         else
         {
